@@ -87,8 +87,9 @@ public class Board : MonoBehaviour
 	{ times = 1740;
 
 		// Holds 100 slots per group: group g uses columns 100*g to 100*g+99. A group with more
-		// than 100 members runs into the next group's slots.
-		long[,] datas1 = new long[3,n*100];
+		// than 100 members runs into the next group's slots, and the last group into the 143 spare
+		// slots past them. Only an early pass does that, and each pass fills its slots afresh.
+		long[,] datas1 = new long[3,n*100+143];
 
 		TextAsset hexadecimal = (TextAsset)Resources.Load("renk");
 		StringReader reader = new StringReader(hexadecimal.text);
@@ -111,6 +112,7 @@ public class Board : MonoBehaviour
 			// Index i is not advanced in this loop, so only datahex[0] is written.
 			datahex[i] = text.Trim ().Replace (" ", string.Empty);
 			datas[aa]=hex2decimal(text.Trim ().Replace (" ", string.Empty));
+			datas2[aa] = datas[aa];
 
 			a++;
 			text = reader.ReadLine ();
@@ -120,15 +122,6 @@ public class Board : MonoBehaviour
 
 		}
 
-        // Fills every slot with a sentinel so the dump below can skip the slots no group member
-        // filled.
-        for (int k=0;k<n*100;k++)
-		{
-			datas1 [0, k] = 98989898;
-			datas1 [1, k] = 98989898;
-			datas1 [2, k] = 98989898;
-		
-		}
 
         //-------------------k-means
 
@@ -154,9 +147,11 @@ public class Board : MonoBehaviour
 		{
 
 
-            // Starting centres are palette values picked at random. Index 0 can never be picked,
+            // Starting centres are n different palette values picked at random. Index 0 can never be picked,
             // because the upper bound of Next is exclusive.
-            say = rnd2.Next(1, 143);
+            do
+                say = rnd2.Next(1, 143);
+            while (System.Array.IndexOf(kume, datas [say], 0, c) >= 0);
             
 			kume [c] = datas [say];
 		}
@@ -179,6 +174,16 @@ public class Board : MonoBehaviour
 		{
 
 			durmasayisi = 0;
+
+			// Fills every slot with a sentinel at each pass, so the dump below can skip the slots
+			// no member of the last pass filled.
+			for (int k=0;k<n*100;k++)
+			{
+				datas1 [0, k] = 98989898;
+				datas1 [1, k] = 98989898;
+				datas1 [2, k] = 98989898;
+
+			}
 
 
 
@@ -212,7 +217,7 @@ public class Board : MonoBehaviour
 				sd[g] = 0;
 			}
 			//-----------------kumelerin olusturlmasi-------------
-			for (int b = 0; b < 142; b++) 
+			for (int b = 0; b < 143; b++) 
 			{
 				uzaklik1 =System.Math.Abs(datas [b] - kume [0]);
 				uzaklik2 =System.Math.Abs (datas [b] - kume [1]);
@@ -302,7 +307,7 @@ public class Board : MonoBehaviour
 
 
 			// New centre is the integer mean of the group's values. For example, members 10, 20
-			// and 31 give 61 / 3 = 20. A group with no members here causes a division by zero.
+			// and 31 give 61 / 3 = 20.
 			kume [0] = sd [0] / say1;
 			kume [1] = sd [1] / say2;
 			kume [2] = sd [2] / say3;
@@ -635,6 +640,7 @@ public class Board : MonoBehaviour
 			kullan [6 * (gem1.ycoord) + (gem1.xcoord) % 6] = kullan [6 * (gem2.ycoord) + (gem2.xcoord) % 6];
 			kullan [6 * (gem2.ycoord) + (gem2.xcoord) % 6] = or;
 			isSwapping = true;
+			startTime = Time.time;
 			for(int d=0;d<5000;d++)
 			{
 
@@ -1307,10 +1313,9 @@ public class Board : MonoBehaviour
                 {
 
                     
-                    // For group 5, iter is added to destroyed once per neighbour of iter, and the
-                    // inner test compares columns, not rows.
                     rengi = 5;
                     adet = adet + 1;
+                    destroyed.Add(iter);
                     for (int m = 0; m < gems.Count; m++)
                     {
                         if (gems[m] == iter)
@@ -1324,8 +1329,7 @@ public class Board : MonoBehaviour
 
                     foreach (Gem iter1 in iter.Neighbors)
                     {
-                        destroyed.Add(iter);
-                        if (mygem != iter1 && iter1.xcoord == iter.xcoord && iter.ycoord != iter1.ycoord && kume5.Contains(kullan[6 * iter1.ycoord + (iter1.xcoord)]) && kume5.Contains(kullan[6 * iter.ycoord+ (iter.xcoord)]))
+                        if (mygem != iter1 && iter1.ycoord == iter.ycoord && iter.xcoord != iter1.xcoord && kume5.Contains(kullan[6 * iter1.ycoord + (iter1.xcoord)]) && kume5.Contains(kullan[6 * iter.ycoord+ (iter.xcoord)]))
                         {
                             
                              
@@ -1481,8 +1485,8 @@ public class Board : MonoBehaviour
         {
             GUI.Label(new Rect(0, 90, 300, 100), "Kume 5:" + k5);
         }
-        // Shows minutes and seconds. Each is rounded by "0" formatting, so 89.6 s shows as 1:30.
-        GUI.Label(new Rect(300, 10, 300, 100),"Sure:"+(times/60).ToString("0")+":"+(times%60).ToString("0"));
+        // Shows the whole minutes and seconds left, so 89.6 s shows as 1:29.
+        GUI.Label(new Rect(300, 10, 300, 100),"Sure:"+((int)times/60).ToString("0")+":"+((int)times%60).ToString("0"));
 
         
     }

@@ -76,12 +76,12 @@ public class Gem : MonoBehaviour {
 		// The group is logged only on every other click, when ise turns true.
 		ise = !ise;
 		if (ise) {
-			// The modulo binds to xcoord alone, so (x=2, y=1) reads index 8 of kullanilan.
-			if (GameObject.Find ("Board").GetComponent<Board> ().kume1.Contains (GameObject.Find ("Board").GetComponent<Board> ().kullanilan [6 * ycoord + xcoord % 6])) {
+			// The modulo binds to xcoord alone, so (x=2, y=1) reads index 8 of kullan.
+			if (GameObject.Find ("Board").GetComponent<Board> ().kume1.Contains (GameObject.Find ("Board").GetComponent<Board> ().kullan [6 * ycoord + xcoord % 6])) {
 				print ("kume1");
-			} else if (GameObject.Find ("Board").GetComponent<Board> ().kume2.Contains (GameObject.Find ("Board").GetComponent<Board> ().kullanilan [6 * ycoord + xcoord % 6])) {
+			} else if (GameObject.Find ("Board").GetComponent<Board> ().kume2.Contains (GameObject.Find ("Board").GetComponent<Board> ().kullan [6 * ycoord + xcoord % 6])) {
 				print ("kume2");
-			} else if (GameObject.Find ("Board").GetComponent<Board> ().kume3.Contains (GameObject.Find ("Board").GetComponent<Board> ().kullanilan [6 * ycoord + xcoord % 6])) {
+			} else if (GameObject.Find ("Board").GetComponent<Board> ().kume3.Contains (GameObject.Find ("Board").GetComponent<Board> ().kullan [6 * ycoord + xcoord % 6])) {
 				print ("kume3");
 			}
 		}
