@@ -73,7 +73,7 @@ public class ClickTests
 	{
 		Board board = Play.Start();
 		Fill(board, 7, 8);
-		Engine.Run(3 * board.swapRate);
+		Engine.Run(3 * board.swapRate); // play time past swapRate, so a swap not timed from its click would jump
 		Gem first = board.At(1, 1), second = board.At(2, 1);
 		Vector3 from = first.transform.position, to = second.transform.position;
 
