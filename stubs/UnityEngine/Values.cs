@@ -64,16 +64,11 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Where a label would be drawn; nothing is drawn, so nothing is kept.</summary>
 	public struct Rect
 	{
-		public float x, y, width, height;
-
 		public Rect(float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 
