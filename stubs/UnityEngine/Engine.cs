@@ -142,7 +142,7 @@ namespace UnityEngine
 			foreach (GameObject o in objects.Where(o => o.activeInHierarchy))
 				foreach (Collider c in o.components.OfType<Collider>())
 				{
-					Vector3 middle = o.transform.position + c.center, half = c.size * .5f;
+					Vector3 middle = o.transform.position, half = c.size * .5f;
 					boxes.Add((c, middle - half, middle + half));
 				}
 			return boxes;

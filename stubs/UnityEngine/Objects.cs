@@ -183,7 +183,6 @@ namespace UnityEngine
 	/// <summary>An axis-aligned box around the object's position.</summary>
 	public class Collider : Component
 	{
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 		public bool isTrigger;
 		internal HashSet<Collider> touching = new HashSet<Collider>();
