@@ -307,17 +307,17 @@ public class Board : MonoBehaviour
 
 
 			// New centre is the integer mean of the group's values. For example, members 10, 20
-			// and 31 give 61 / 3 = 20.
-			kume [0] = sd [0] / say1;
-			kume [1] = sd [1] / say2;
-			kume [2] = sd [2] / say3;
+			// and 31 give 61 / 3 = 20. A group that this pass left with no members keeps its centre.
+			kume [0] = say1 != 0 ? sd [0] / say1 : kume [0];
+			kume [1] = say2 != 0 ? sd [1] / say2 : kume [1];
+			kume [2] = say3 != 0 ? sd [2] / say3 : kume [2];
 			if (n >= 4) 
 			{
-				kume [3] = sd [3] / say4;
+				kume [3] = say4 != 0 ? sd [3] / say4 : kume [3];
 			}
 			if (n == 5) 
 			{
-				kume [4] = sd [4] / say5;
+				kume [4] = say5 != 0 ? sd [4] / say5 : kume [4];
 
 			}
            

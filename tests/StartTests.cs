@@ -43,4 +43,30 @@ public class StartTests
 			Assert.Equal(board.Groups().Select(group => group.Select(v => v.ToString("X6"))), blocks);
 		}
 	}
+
+	[Fact]
+	public void A_pass_that_leaves_a_group_empty_keeps_its_centre_and_the_board_is_built()
+	{
+		// Most starts take 0000DD, 0000E2 and 0003AF as centres. The lone 000246 draws the 0000E2
+		// group's mean to 232, so the next pass gives its colours to 0000DD and 000246 to the far
+		// group, and leaves that group empty.
+		string file = Path.Combine(AppContext.BaseDirectory, "Resources", "renk.txt"), shipped = File.ReadAllText(file);
+		try
+		{
+			File.WriteAllLines(file, Enumerable.Repeat("00 00 DD", 44).Concat(Enumerable.Repeat("00 03 AF", 46))
+				.Concat(Enumerable.Repeat("00 00 E2", 50)).Concat(new[] { "00 02 46", "00 02 8A", "00 02 8A" }));
+			for (int run = 0; run < 10; run++)
+			{
+				Board board = null;
+				string log = Play.Log(() => board = Play.Start(3));
+				Assert.DoesNotContain("Exception", log);
+				Assert.Equal(143, board.Groups().Sum(group => group.Count));
+				Assert.Equal(36, board.kullan.Count);
+			}
+		}
+		finally
+		{
+			File.WriteAllText(file, shipped);
+		}
+	}
 }
