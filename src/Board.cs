@@ -597,11 +597,8 @@ public class Board : MonoBehaviour
 	/// </summary>
 	long hex2decimal(string hexvalue)
 	{
-		string bin=string.Empty;
-		bin=System.Convert.ToString(System.Convert.ToInt32(hexvalue,16),2);
-		long deger=System.Convert.ToInt64(bin,2);
-
-		return deger;
+		string bin=System.Convert.ToString(System.Convert.ToInt32(hexvalue,16),2);
+		return System.Convert.ToInt64(bin,2);
 	}
 
    
