@@ -668,8 +668,8 @@ public class Board : MonoBehaviour
 	}
     /// <summary>
     /// Counts same-group gems in the column, reaching at most two steps from mygem through the
-    /// Neighbors links. If the count reaches 3, it scores, refills and destroys. It returns the
-    /// count.
+    /// Neighbors links. If the count reaches amountOfMatch, it scores, refills and destroys. It
+    /// returns the count.
     /// </summary>
     public int dikey_sorgu(Gem mygem,Gem lastgem)
 
@@ -989,7 +989,7 @@ public class Board : MonoBehaviour
             print(destroyed.Count + "  adet");
             // lastgem is counted in destroyed, but adet starts at 1 for mygem, so the clear size
             // follows adet.
-            if (adet >= 3)
+            if (adet >= amountOfMatch)
         {
             
            
@@ -1364,7 +1364,7 @@ public class Board : MonoBehaviour
 
 
 
-        if (adet >= 3 )
+        if (adet >= amountOfMatch )
         {
             destroyernumbers.Sort();
             // Reads three entries. This needs at least three matching indices, which the other
